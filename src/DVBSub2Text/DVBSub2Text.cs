@@ -81,7 +81,7 @@ namespace DVBSub2Text
                     // Verify the data using the signature.
                     registered = rsa.VerifyData(dataBytes, System.Security.Cryptography.CryptoConfig.MapNameToOID("SHA1"), signBytes);
                 }
-                catch (System.Security.Cryptography.CryptographicException ce)
+                catch (Exception ce)
                 {
                     Console.WriteLine(ce.Message);
                 }
