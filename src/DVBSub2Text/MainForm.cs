@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -39,7 +40,12 @@ namespace DVBSub2Text
                 if (new Register().isRegistered()) StartDecoding();
                 else status.Text = "This copy is not registered.";
             };
-            stop.Click += delegate { timer.Stop(); };
+            stop.Click += delegate
+            {
+                if (parser == null) return;
+                parser.StopLiveSource();
+                Finish("Stopped: " + source.Text);
+            };
             timer.Tick += delegate { Step(); };
         }
 
@@ -49,10 +55,11 @@ namespace DVBSub2Text
         internal void StartDecoding()
         {
             timer.Stop();
+            if (parser != null) parser.StopLiveSource();
             tabs.TabPages.Clear();
             lists.Clear();
             parser = new DbvSubsToText();
-            if (parser.SetSrcFile(source.Text) != 0)
+            if (OpenSource(source.Text) != 0)
             {
                 status.Text = "Cannot open " + source.Text;
                 return;
@@ -79,6 +86,28 @@ namespace DVBSub2Text
             }
             status.Text = "Decoding " + source.Text;
             timer.Start();
+        }
+
+        /// <summary>
+        /// Hands udp://[INTERFACE_IP@]GROUP:PORT and http://[USER:PASSWORD@]HOST:PORT/PATH?QUERY to the
+        /// parser as live sources, and anything else as a file path.
+        /// </summary>
+        private int OpenSource(string text)
+        {
+            Uri uri;
+            if (!Uri.TryCreate(text, UriKind.Absolute, out uri) || uri.Scheme != "udp" && uri.Scheme != "http") return parser.SetSrcFile(text);
+            if (uri.Scheme == "http")
+            {
+                HttpSource http = new HttpSource(uri.Host, uri.Port.ToString(), Uri.UnescapeDataString(uri.UserInfo), uri.AbsolutePath, uri.Query.TrimStart('?'));
+                return parser.SetHttpSource(http.m_host, http.m_port, http.m_auth, http.m_path, http.m_query);
+            }
+            UdpSource udp = new UdpSource(Ip(uri.Host), uri.UserInfo == "" ? 0 : Ip(uri.UserInfo), 0, (ushort)uri.Port);
+            return parser.SetUdpSource(udp.lMip, udp.lNip, udp.nic_index, udp.sPort);
+        }
+
+        private static uint Ip(string address)
+        {
+            return BitConverter.ToUInt32(IPAddress.Parse(address).GetAddressBytes(), 0);
         }
 
         private void AddTab(int pid, string lang)

@@ -1,13 +1,17 @@
 // A plain stand-in for the native transport stream parser and DVB subtitle decoder, a COM component
 // that can't be had here. In place of a transport stream it reads UTF-8 text, one subtitle page a
 // line: PID LANG TIME_MS TIMEOUT_S TEXT, where an empty TEXT clears the page. It draws each page's
-// TEXT black on white as the page's picture.
+// TEXT black on white as the page's picture. A live source (UDP or HTTP) brings lines of the same
+// form as they come.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace LorvaNia
@@ -34,6 +38,7 @@ namespace LorvaNia
         private long first = -1;
         private Bitmap image;
         private BitmapData bits;
+        private IDisposable live;
 
         private static Page Read(string line)
         {
@@ -51,6 +56,57 @@ namespace LorvaNia
             return File.Exists(file) ? 0 : E_FAIL;
         }
 
+        public int SetUdpSource(uint lMip, uint lNip, uint nic_index, ushort sPort)
+        {
+            try
+            {
+                UdpClient udp = new UdpClient(sPort);
+                // the first byte of the address, in the low byte, is 224 to 239 for a multicast group
+                if ((lMip & 0xF0) == 0xE0) udp.JoinMulticastGroup(new IPAddress(lMip), new IPAddress(lNip));
+                IPEndPoint from = null;
+                Receive(udp, () => Encoding.UTF8.GetString(udp.Receive(ref from)));
+                return 0;
+            }
+            catch (SocketException) { return E_FAIL; }
+        }
+
+        public int SetHttpSource(string host, string port, string auth, string path, string query)
+        {
+            try
+            {
+                WebRequest request = WebRequest.Create(new UriBuilder("http", host, int.Parse(port), path) { Query = query }.Uri);
+                if (auth != "") request.Headers[HttpRequestHeader.Authorization] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(auth));
+                WebResponse response = request.GetResponse();
+                Receive(response, new StreamReader(response.GetResponseStream(), Encoding.UTF8).ReadLine);
+                return 0;
+            }
+            catch (WebException) { return E_FAIL; }
+        }
+
+        /// <summary>
+        /// Adds what the live source brings to the lines, in the background, until it is closed.
+        /// </summary>
+        private void Receive(IDisposable source, Func<string> read)
+        {
+            live = source;
+            new Thread(() =>
+            {
+                try
+                {
+                    for (string data = read(); data != null; data = read())
+                        lock (lines) lines.AddRange(data.Split('\n'));
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        public int StopLiveSource()
+        {
+            lock (lines) done = true;
+            if (live != null) live.Dispose();
+            return 0;
+        }
+
         public int Parse()
         {
             if (file != null)
@@ -58,11 +114,13 @@ namespace LorvaNia
                 lines.AddRange(File.ReadAllLines(file, Encoding.UTF8));
                 done = true;
             }
-            foreach (string line in lines)
-            {
-                Page p = Read(line);
-                if (p != null && !streams.Exists(s => s.Pid == p.Pid)) streams.Add(p);
-            }
+            for (int i = 0; i < 30 && !done && lines.Count == 0; i++) Thread.Sleep(100);
+            lock (lines)
+                foreach (string line in lines)
+                {
+                    Page p = Read(line);
+                    if (p != null && !streams.Exists(s => s.Pid == p.Pid)) streams.Add(p);
+                }
             return streams.Count > 0 ? 0 : E_FAIL;
         }
 
@@ -151,9 +209,6 @@ namespace LorvaNia
             return 0;
         }
 
-        public int SetUdpSource(uint lMip, uint lNip, uint nic_index, ushort sPort) { return E_NOTIMPL; }
-        public int SetHttpSource(string host, string port, string auth, string path, string query) { return E_NOTIMPL; }
-        public int StopLiveSource() { return E_NOTIMPL; }
         public int MoveToTsStart() { return E_NOTIMPL; }
 
         public int GetTtxDesc(int iProgIndex, int iStreamIndex, int iTtxIndex, ref parser_TeletextDesc pTeletextDesc) { return E_NOTIMPL; }
