@@ -206,12 +206,18 @@ namespace DVBSub2Text
         private void Write(SubTextBox tb)
         {
             SrtPage page = new SrtPage(TimeSpan.FromMilliseconds(tb.Start), TimeSpan.FromMilliseconds(tb.Stop), tb.text);
-            tb.TextBoxControl.AppendText(++tb.Count + "\r\n" + page.Start.ToString(@"hh\:mm\:ss\,fff") + " --> "
-                + page.Stop.ToString(@"hh\:mm\:ss\,fff") + "\r\n" + page.Text + "\r\n\r\n");
-            tb.TextBoxContrloWebVtt.AppendText(++tb.CountVtt + "\r\n" + page.Start.ToString(@"hh\:mm\:ss\.fff") + " --> "
-                + page.Stop.ToString(@"hh\:mm\:ss\.fff") + "\r\n" + page.Text + "\r\n\r\n");
+            tb.TextBoxControl.AppendText(Cue(++tb.Count, page, @"hh\:mm\:ss\,fff"));
+            tb.TextBoxContrloWebVtt.AppendText(Cue(++tb.CountVtt, page, @"hh\:mm\:ss\.fff"));
             tb.Sizelabel.Text = tb.Count + " written";
             tb.Start = Int64.MaxValue;
+        }
+
+        /// <summary>
+        /// One numbered cue, as SRT and WebVTT both write it, with the time format of each.
+        /// </summary>
+        private static string Cue(uint number, SrtPage page, string timeFormat)
+        {
+            return number + "\r\n" + page.Start.ToString(timeFormat) + " --> " + page.Stop.ToString(timeFormat) + "\r\n" + page.Text + "\r\n\r\n";
         }
 
         private void Finish(string message)

@@ -20,8 +20,9 @@ public class LiveTests
 
     static void Send(int port, string lines)
     {
+        byte[] datagram = Encoding.UTF8.GetBytes(lines);
         using (UdpClient sender = new UdpClient())
-            sender.Send(Encoding.UTF8.GetBytes(lines), Encoding.UTF8.GetByteCount(lines), "127.0.0.1", port);
+            sender.Send(datagram, datagram.Length, "127.0.0.1", port);
     }
 
     // steps the live source until 257 has written a subtitle, then presses Stop
