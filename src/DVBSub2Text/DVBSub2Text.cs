@@ -1,18 +1,5 @@
 using System;
 
-
-
-
-
-using System.Text;
-
-
-using System.Windows.Forms;
-using System.Windows.Forms.VisualStyles;
-
-using tesseract;
-using System.Drawing.Imaging;
-
 namespace DVBSub2Text
 {
     struct UdpSource
